@@ -40,6 +40,7 @@ namespace UnityEngine
             return (T)map[original];
         }
 
+        // At once, not at the end of the frame as in Unity.
         public static void Destroy(Object obj) => DestroyImmediate(obj);
 
         public static void DestroyImmediate(Object obj)

@@ -193,7 +193,7 @@ public class GameTests
         Level(0);
         Do("look rubbish 1", "click dispose");
         Assert.True(Active("dispose stage"));
-        Assert.Contains("asdasd", Do("look rubbish 2", "click dispose"));
+        Do("look rubbish 2", "click dispose");
         Assert.False(Active("dispose stage"));
         Assert.Equal("vacuum stage", GameManager.instance.CurrentEvent.name);
         Assert.Equal(0, LevelCountManager.instance.count);
