@@ -47,11 +47,8 @@ namespace UnityEngine
         {
             if (obj is GameObject go)
             {
-                bool was = go.activeInHierarchy;
-                go.destroyed = true;
-                if (was) Engine.Activate(go, false);
+                Engine.DestroyAll(go);
                 Engine.Detach(go);
-                Engine.MarkDestroyed(go);
             }
             else if (obj is Component c)
             {
@@ -339,7 +336,8 @@ namespace UnityEngine
                 if (root.activeSelf) Activate(root, true);
         }
 
-        private static void DestroyAll(GameObject root)
+        /// <summary>Sends OnDisable where the object was active, then marks it and all under it destroyed.</summary>
+        internal static void DestroyAll(GameObject root)
         {
             bool was = root.activeInHierarchy;
             root.destroyed = true;
