@@ -35,18 +35,18 @@ public class Player : MonoBehaviour
         if (Physics.Raycast(camera.transform.position, camera.transform.forward, out hit, interactabelRange, InteractableMask))
         {
             Debug.DrawLine(camera.transform.position, hit.point, Color.green);
-            interactable componenet = hit.collider.GetComponent<interactable>();
-            if ((bool)componenet && !componenet.interacted)
+            interactable component = hit.collider.GetComponent<interactable>();
+            if (component && !component.interacted)
             {
                 Debug.DrawLine(camera.transform.position, hit.point);
-                componenet.PickableObject = hit.transform;
-                componenet.Interact();
-                componenet.ObjectHit = hit;
+                component.PickableObject = hit.transform;
+                component.Interact();
+                component.ObjectHit = hit;
                 if (ShowSentence)
                 {
                     // Runs every frame while looking at the object, but the sentence coroutine
                     // starts only when none is pending.
-                    StartCoroutine(sentenceDelay(componenet));
+                    StartCoroutine(sentenceDelay(component));
                 }
             }
         }
@@ -56,12 +56,12 @@ public class Player : MonoBehaviour
         }
     }
 
-    private IEnumerator sentenceDelay(interactable currentInteracton)
+    private IEnumerator sentenceDelay(interactable currentInteraction)
     {
         // ShowSentence allows one run at a time. After 2 s the info text is cleared, even if
         // something else wrote it meanwhile.
         ShowSentence = false;
-        currentInteracton.setSentence();
+        currentInteraction.setSentence();
         yield return new WaitForSeconds(2f);
         ShowSentence = true;
         GameManager.instance.InfoText.text = string.Empty;
