@@ -6,6 +6,6 @@ public class OpenShop : MonoBehaviour
 	public void openShop()
 	{
 		// Uses the first active DonDestroy found across all loaded scenes.
-		UnityEngine.Object.FindObjectOfType<DonDestroy>().OpenShop();
+		FindObjectOfType<DonDestroy>().OpenShop();
 	}
 }

@@ -64,7 +64,7 @@ public class PlacementButton : MonoBehaviour
                 a = false;
             }
         }
-        base.gameObject.SetActive(a);
+        gameObject.SetActive(a);
     }
 
     private void OnDisable()
@@ -85,12 +85,12 @@ public class PlacementButton : MonoBehaviour
     private void CreateIndicator()
     {
         indicatorTrget = new GameObject();
-        indicatorTrget.transform.SetParent(base.gameObject.transform.parent);
+        indicatorTrget.transform.SetParent(transform.parent);
         indicatorTrget.transform.ResetLocalTransform();
         // SetParent(null) keeps world position by default, so the target stays where it sat under
         // the button's parent.
         indicatorTrget.transform.SetParent(null);
-        mgr = UnityEngine.Object.FindObjectOfType<OffScreenIndicatorManager>();
+        mgr = FindObjectOfType<OffScreenIndicatorManager>();
         mgr.AddIndicator(indicatorTrget.transform, 0);
     }
 
@@ -123,7 +123,7 @@ public class PlacementButton : MonoBehaviour
     {
         // Turns the parent so its forward axis points from the player toward this button. player
         // is set in OnEnable.
-        base.transform.parent.transform.rotation = Quaternion.LookRotation(base.transform.position - player.position);
+        transform.parent.rotation = Quaternion.LookRotation(transform.position - player.position);
     }
 
     public void PopulateButtons()
@@ -134,7 +134,7 @@ public class PlacementButton : MonoBehaviour
             // it at once, so the next child shifts to index 0.
             for (int a = ItemsButtonManager.instance.ButtonsParent.childCount, i = 0; i < a; i++)
             {
-                UnityEngine.Object.DestroyImmediate(ItemsButtonManager.instance.ButtonsParent.GetChild(0).gameObject);
+                DestroyImmediate(ItemsButtonManager.instance.ButtonsParent.GetChild(0).gameObject);
             }
         }
         ItemsButtonManager.instance.ButtonsContainer.SetActive(true);
@@ -144,7 +144,7 @@ public class PlacementButton : MonoBehaviour
             // the Items_Details index, so names can skip numbers.
             if (!CurrentItems.Items_Details[j].UnCompatibleLevels.Contains(PlayerPrefsManager.CurrentLevelPref))
             {
-                Button button = UnityEngine.Object.Instantiate(ItemsButtonManager.instance.buttonPrefab, ItemsButtonManager.instance.ButtonsParent);
+                Button button = Instantiate(ItemsButtonManager.instance.buttonPrefab, ItemsButtonManager.instance.ButtonsParent);
                 button.name = j.ToString();
                 button.GetComponent<ItemButtonClick>().details = CurrentItems.Items_Details[j];
                 button.transform.GetChild(0).GetComponentInChildren<TextMeshProUGUI>().text = CurrentItems.Items_Details[j].price.ToString();

@@ -23,7 +23,7 @@ public class VaccumCleaningController : interactable
 
     public override void setSentence()
     {
-        if (base.gameObject.activeSelf && !setSentenceb)
+        if (gameObject.activeSelf && !setSentenceb)
         {
             sentence = "Get the vaccum cleaner and clean the floor";
             GameManager.instance.InfoText.text = sentence;
@@ -80,7 +80,7 @@ public class VaccumCleaningController : interactable
                 useBtn.gameObject.SetActive(false);
                 interacted = true;
                 // Deactivating the object stops this coroutine, so the final wait never runs.
-                base.gameObject.SetActive(false);
+                gameObject.SetActive(false);
                 // Completion fires when the shared counter reaches the level's target. The counter
                 // then resets for the next event.
                 if (LevelCountManager.instance.count == LevelCountManager.instance.CurrentCount)

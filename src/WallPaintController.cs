@@ -49,7 +49,7 @@ public class WallPaintController : interactable
         yield return new WaitForSeconds(0.5f);
         // materials returns this renderer's own copies. targetmaterialIndex picks the slot that
         // gets the texture and must be within range.
-        base.GetComponent<MeshRenderer>().materials[targetmaterialIndex].mainTexture = currentTexture.mainTexture;
+        GetComponent<MeshRenderer>().materials[targetmaterialIndex].mainTexture = currentTexture.mainTexture;
     }
 
     public override void Interact()
