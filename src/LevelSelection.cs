@@ -22,7 +22,7 @@ public class LevelSelection : MonoBehaviour
 
     [SerializeField]
     public ScrollRect LevelPanels;
-    Color color = new Color32(68, 48, 8, 255);
+    Color UnlockedLevelColor = new Color32(68, 48, 8, 255);
    Color CurrentLevelColor = new Color32(0, 78, 135, 255);
     public void Start()
     {
@@ -48,7 +48,7 @@ public class LevelSelection : MonoBehaviour
                     // Child 5 is the object whose active state PlayLvl treats as locked; hiding it
                     // here lets the level start.
                     levels.GetChild(i).GetChild(5).gameObject.SetActive(false);
-                    levels.GetChild(i).GetChild(3).GetComponent<Image>().color = color;
+                    levels.GetChild(i).GetChild(3).GetComponent<Image>().color = UnlockedLevelColor;
                 }
                 // After the loop has cleared every child-2 marker, only the highest unlocked level
                 // gets the marker and current colour.
@@ -66,7 +66,7 @@ public class LevelSelection : MonoBehaviour
                     levels.GetChild(i).GetChild(2).GetComponent<Image>().enabled = false;
                     levels.GetChild(i).GetChild(1).GetComponent<Image>().color = Color.white;
                     levels.GetChild(i).GetChild(5).gameObject.SetActive(false);
-                    levels.GetChild(i).GetChild(3).GetComponent<Image>().color = color;
+                    levels.GetChild(i).GetChild(3).GetComponent<Image>().color = UnlockedLevelColor;
                 }
                 levels.GetChild(PlayerPrefsManager.UnlockedVillahLevelsPref).GetChild(3).GetComponent<Image>().color = CurrentLevelColor;
                 levels.GetChild(PlayerPrefsManager.UnlockedVillahLevelsPref).GetChild(2).GetComponent<Image>().enabled = true;

@@ -56,15 +56,15 @@ public class PlacementButton : MonoBehaviour
 
     private void CheckDependent()
     {
-        bool a = true;
+        bool allDone = true;
         for (int i = 0; i < _dependentOn.Length; i++)
         {
             if (!IsDone(_dependentOn[i]))
             {
-                a = false;
+                allDone = false;
             }
         }
-        gameObject.SetActive(a);
+        gameObject.SetActive(allDone);
     }
 
     private void OnDisable()
@@ -132,7 +132,7 @@ public class PlacementButton : MonoBehaviour
         {
             // Count is read once and child 0 is destroyed on each pass. DestroyImmediate removes
             // it at once, so the next child shifts to index 0.
-            for (int a = ItemsButtonManager.instance.ButtonsParent.childCount, i = 0; i < a; i++)
+            for (int count = ItemsButtonManager.instance.ButtonsParent.childCount, i = 0; i < count; i++)
             {
                 DestroyImmediate(ItemsButtonManager.instance.ButtonsParent.GetChild(0).gameObject);
             }

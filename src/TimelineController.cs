@@ -23,8 +23,7 @@ public class TimelineController : MonoBehaviour
     {
         // Plays OverideThisTimeline on the given director instead of a timeline from
         // TimelineManager's list.
-        var thisTimeline = OverideThisTimeline;
-        playable.Play(thisTimeline);
+        playable.Play(OverideThisTimeline);
         playableDirector = playable;
         if (SkipButton)
         {
